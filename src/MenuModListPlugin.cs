@@ -1,4 +1,6 @@
+using System.Linq;
 using BepInEx;
+using BepInEx.Bootstrap;
 using UnityEngine;
 
 namespace MenuModList;
@@ -91,16 +93,16 @@ public class MenuModListPlugin : BaseUnityPlugin
     private Font? FindGameFont()
     {
         Font[] fonts = Resources.FindObjectsOfTypeAll<Font>();
-        Font? font = System.Linq.Enumerable.FirstOrDefault(fonts, f => f.name == GameFont);
+        Font? font = fonts.FirstOrDefault(f => f.name == GameFont);
         Logger.LogInfo(font != null
             ? $"Using font {font.name} (dynamic: {font.dynamic})"
-            : $"No {GameFont} font. Loaded: {string.Join(", ", System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(fonts, f => f.name)))}");
+            : $"No {GameFont} font. Loaded: {string.Join(", ", fonts.Select(f => f.name))}");
         return font;
     }
 
     private string BuildText()
     {
-        string[] lines = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Select(BepInEx.Bootstrap.Chainloader.PluginInfos.Values, p => p.Metadata.Name + " <color=#ffcc66>" + p.Metadata.Version + "</color>"), line => line));
+        string[] lines = Chainloader.PluginInfos.Values.Select(p => p.Metadata.Name + " <color=#ffcc66>" + p.Metadata.Version + "</color>").OrderBy(line => line).ToArray();
         string header = $"<b>Mods loaded: {lines.Length}</b>\nBepInEx {typeof(BaseUnityPlugin).Assembly.GetName().Version}";
         // The header adds two lines: the mod count and the BepInEx version.
         lineCount = lines.Length + 2;
